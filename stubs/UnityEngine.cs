@@ -270,12 +270,14 @@ namespace UnityEngine {
 			scheduled.Add (Tuple.Create (now + delay, owner, action));
 		}
 
+		static void Gone (GameObject o) {
+			o.destroyed = true;
+			foreach (Component c in o.components) c.destroyed = true;
+		}
+
 		/// <summary>Unloads everything, then builds the level from the player's build list.</summary>
 		internal static void Load (int level) {
-			foreach (GameObject o in objects) {
-				o.destroyed = true;
-				foreach (Component c in o.components) c.destroyed = true;
-			}
+			foreach (GameObject o in objects) Gone (o);
 			objects.Clear ();
 			fresh.Clear ();
 			doomed.Clear ();
@@ -329,12 +331,12 @@ namespace UnityEngine {
 			}
 
 			foreach (Object obj in doomed.ToArray ()) {
-				obj.destroyed = true;
 				GameObject o = obj as GameObject;
 				if (o != null) {
 					objects.Remove (o);
-					foreach (Component c in o.components) c.destroyed = true;
+					Gone (o);
 				} else {
+					obj.destroyed = true;
 					((Component)obj).gameObject.components.Remove ((Component)obj);
 				}
 			}

@@ -50,16 +50,18 @@ public class iTween : MonoBehaviour {
 		return args.ContainsKey (key) ? Convert.ToSingle (args[key]) : otherwise;
 	}
 
+	bool Local { get { return args.ContainsKey ("islocal") && (bool)args["islocal"]; } }
+
 	Vector3 Value {
 		get {
 			if (kind == "scale") return transform.localScale;
 			if (kind == "rotate") return transform.localRotation.eulerAngles;
-			return args.ContainsKey ("islocal") && (bool)args["islocal"] ? transform.localPosition : transform.position;
+			return Local ? transform.localPosition : transform.position;
 		}
 		set {
 			if (kind == "scale") transform.localScale = value;
 			else if (kind == "rotate") transform.localRotation = Quaternion.Euler (value.x, value.y, value.z);
-			else if (args.ContainsKey ("islocal") && (bool)args["islocal"]) transform.localPosition = value;
+			else if (Local) transform.localPosition = value;
 			else transform.position = value;
 		}
 	}
