@@ -120,6 +120,7 @@ public class truck_scene : MonoBehaviour {
 	
 	void shutter_action2()
 	{
+		GameObject.Find("shutter_sound").GetComponent<AudioSource>().Stop();
         //Audio played. Particles appear. Truck moved away
         celebrations();
 
