@@ -10,10 +10,10 @@ public class truck_scene : MonoBehaviour {
     /// Counts shutter taps. 1 opens the shutter and 2 closes it. The button is disabled on every
     /// tap, so a count above 2 is never reached.
     /// </summary>
-    int Shutter=0;
+    int shutterTaps=0;
     void Start()
     {
-        Shutter = 0;
+        shutterTaps = 0;
         #region Hidden list
         //Stop indication
         GameObject.Find("indication1").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
@@ -51,13 +51,13 @@ public class truck_scene : MonoBehaviour {
         
 	void shutter()
 	{
-		Shutter++;
+		shutterTaps++;
 		// Disabled during the 2 s shutter move. Start_action re-enables it before the first tap
 		// and box3_action before the second.
 		GameObject.Find("shutter").GetComponent<tk2dButton>().enabled = false;
 		GameObject.Find("shutter_sound").GetComponent<AudioSource>().Play();
         // Shutter opens the first time
-        if (Shutter == 1)
+        if (shutterTaps == 1)
         {
             GameObject.Find("indication2").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
             // islocal makes y relative to the parent, so the shutter height doesn't depend on
@@ -65,7 +65,7 @@ public class truck_scene : MonoBehaviour {
             iTween.MoveTo(GameObject.Find("shutter"), iTween.Hash("y", -1.344271f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "shutter_action1", "oncompletetarget", this.gameObject));
         }
         // Shutter closes the second time
-        if (Shutter == 2)
+        if (shutterTaps == 2)
         {
             GameObject.Find("indication4").GetComponent<tk2dSprite>().color = new Color(1, 1, 1, 0);
             iTween.MoveTo(GameObject.Find("shutter"), iTween.Hash("y", .14f, "time", 2f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "shutter_action2", "oncompletetarget", this.gameObject));
