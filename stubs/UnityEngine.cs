@@ -250,14 +250,14 @@ namespace UnityEngine {
 		static GameObject mouseTarget;
 		static double now;
 		static readonly List<Tuple<double, MonoBehaviour, Action>> scheduled = new List<Tuple<double, MonoBehaviour, Action>> ();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo> ();
+		static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo> ();
 
 		internal static void Print (string line) { output.WriteLine (line); }
 
 		internal static void Report (Exception e) { Print (e.GetType ().Name + ": " + e.Message); }
 
 		internal static MethodInfo Method (Type type, string name) {
-			string key = type.FullName + "." + name;
+			Tuple<Type, string> key = Tuple.Create (type, name);
 			MethodInfo method;
 			if (!methods.TryGetValue (key, out method)) {
 				method = type.GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
